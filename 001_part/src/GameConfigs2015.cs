@@ -1,0 +1,284 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Lives for the whole session: Awake stores it in mee and keeps it across scene loads, so other
+/// code can reach it through GameConfigs2015.mee.
+/// </summary>
+public class GameConfigs2015 : MonoBehaviour
+{
+
+	public static string myrefff = string.Empty;
+	public static bool isAIActivated = false;
+	public static GameConfigs2015 mee;
+	
+	private bool processingRef;
+	
+	void Start()
+	{
+		// Each default is written only when its key is missing, so a returning player's saved
+		// values are never reset. A first launch starts with 10 coins, 3 keys and 1 mission
+		// unlocked.
+		if(!PlayerPrefs.HasKey(gameConfigs.NoAdsDone))
+		{
+			PlayerPrefs.SetString(gameConfigs.NoAdsDone,"false");
+		}
+		if(!PlayerPrefs.HasKey(GameEnums.Distance))
+		{
+			PlayerPrefs.SetInt(GameEnums.Distance,0);
+		}
+		if(!PlayerPrefs.HasKey(GameEnums.Coins))
+		{
+		PlayerPrefs.SetInt(GameEnums.Coins,10);
+		}
+		if(!PlayerPrefs.HasKey(GameEnums.Keys))
+		{
+		PlayerPrefs.SetInt(GameEnums.Keys,3);
+		}
+		if(!PlayerPrefs.HasKey(GameEnums.missionsUnlocked))
+		{
+		PlayerPrefs.SetInt(GameEnums.missionsUnlocked,1);
+		}
+	}
+	
+	void Awake()
+	{
+		// If a second instance runs Awake, it replaces this one in mee.
+		mee = this;
+		DontDestroyOnLoad(gameObject);
+		
+	}
+
+	public void  OnRateClicked( string clicked)
+	{
+		if (string.Equals (clicked, "yes")) {
+			Debug.Log ("applog rate cliced yes" + clicked);
+			PlayerPrefs.SetString ("rated", "true");
+		} else {
+			Debug.Log ("applog rate cancled" + clicked);
+		}
+	}
+
+	public static void shareNew()
+	{
+		string link = "http://share.example/game/fb/";
+		
+		var parameters = new Dictionary<string, object>();
+			parameters["link"] = link;
+			parameters["name"] = "Playing " + gameConfigs.mee.gameName;
+			parameters["picture"] = gameConfigs.mee.shareIconLink;
+			parameters["caption"] = gameConfigs.mee.caption;
+			parameters["description"] = gameConfigs.mee.description;
+
+		   FacebookAndroid.showFacebookShareDialog( parameters );
+			Analytics.gua.sendEventHit( "shareFacebook", "SharePublishEvent", null);
+	}
+
+	public static void twitterShare()
+	{
+		TwitterAndroid.postStatusUpdate( "I am playing https://play.google.com/store/apps/details?id=" + gameConfigs.gamePackageID ); 
+	}
+
+	public void fbdone()
+	{
+		
+	}
+
+	public void myreferrer(string myref)
+	{
+		// The flag is cleared only when referrerstore gets a response, so calls made while a
+		// request is in flight are dropped.
+		if (processingRef)
+		{
+			Debug.Log("Applog processingRef already.. pls w8");
+			return;
+		}
+		
+		processingRef = true;
+		
+		// "sentref" is "no" when missing, holds the raw referrer while unsent, and becomes "yes"
+		// only after the server accepts it.
+		if (PlayerPrefs.GetString("sentref","no") != "yes" && myref.Length > 2)
+		{
+			print ("applog unity got referrer GC2015 =" + myref);
+			myrefff = myref;
+			PlayerPrefs.SetString ("sentref", myref);
+			StartCoroutine (referrerstore (myref));
+		}
+		else if (PlayerPrefs.GetString("sentref","no") != "yes" && PlayerPrefs.GetString("sentref").Length > 3)
+		{
+			print ("applog referrer GC2015 failed last time trying now..=" + PlayerPrefs.GetString("sentref"));
+			StartCoroutine (referrerstore (PlayerPrefs.GetString("sentref")));
+		}
+	}
+
+	public void onPromoCode(string dataa)
+	{
+		Debug.Log("Applog onPromoCode got in GC2015=" + dataa);
+		// Only the exact string "yes" unlocks everything, setting the counts to the totals (5
+		// cars, 15 levels).
+		if(dataa == "yes")
+		{
+			gameConfigs.mee.jarToast("Successfully Added PromoCode..!");
+			PlayerPrefs.SetInt(GlobalVariables.g_sEnabledCarCount, GlobalVariables.g_iTotalCarsInGame);
+			PlayerPrefs.SetInt(GlobalVariables.g_SLevelsEnabled, GlobalVariables.g_iTotalLevelInGame);
+		}
+		else
+		{
+		  gameConfigs.mee.jarToast("Promo Code Invalid..!");
+		}
+	}
+
+	public void OnEmail (string email) {
+		// "no" means the player declined to give an e-mail.
+		if (email != "no") {
+			print ("applog got email and sending =" + email);
+			StartCoroutine (storeEmail (email));
+		} else {
+			print ("applog user email not giving..");
+		}
+	}
+
+	IEnumerator storeEmail(string lvl)
+	{
+		if(lvl.Contains(".xml"))
+		{
+			// Keeps the text before the first dot, so "name.xml" becomes "name".
+			lvl = lvl.Split('.')[0];
+		}
+		WWW www = new WWW("http://games.example/apps/store_emailid.php?emailid=" + WWW.EscapeURL(lvl) + "&gameno=" + gameConfigs.mee.gameXML_ID);
+		Debug.Log("play count incrementor" + lvl);
+		yield return www;
+		if(www.error == null)
+		{
+			print ("applog stored email to server..");
+		}
+	}
+
+	IEnumerator referrerstore(string lvl)
+	{
+		Debug.Log("Came into referer store");
+		string strr;
+		// "abc_def" sends download_from=abc and d_type=def. Any part after a second underscore is
+		// dropped.
+		if(lvl.Contains("_"))
+		{
+		    strr = "http://referrer.example/gamedownload/download.php?download_from=" + WWW.EscapeURL(lvl.Split('_')[0]) + "&download_to=" + gameConfigs.gamePackageID + "&d_type=" + WWW.EscapeURL(lvl.Split('_')[1]);
+		}
+		else
+		{
+		    strr = "http://referrer.example/gamedownload/download.php?download_from=" + WWW.EscapeURL(lvl) + "&download_to=" + gameConfigs.gamePackageID;
+		}
+		WWW www = new WWW(strr);
+		Debug.Log("install referrer sending to server=" + lvl);
+		yield return www;
+		// Reset before the error check so that a failed send can be retried.
+		processingRef = false;
+		if(www.error == null)
+		{
+			print ("applog stored referrer to server..");
+			PlayerPrefs.SetString("sentref","yes");
+		}
+		else
+		{
+			print ("applog Error at referrer to server.." + www.error);
+		}
+	}
+
+	public void onMenuPageAdEvent()
+	{
+		Debug.Log ("applog onMenuPageAdEvent GC2015");
+		if (gameConfigs.needAdFreeButton) {
+						Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + gameConfigs.needAdFreeButton);
+						adFreeButtonFindAndSetAvtive(true);
+				} else {
+			   Debug.Log ("Applog needAdFreeButton GC2015 = " + gameConfigs.needAdFreeButton);
+				}
+	}
+
+	public void onLevelCompletePageAdEvent()
+	{
+		Debug.Log ("applog onLevelCompletePageAdEvent GC2015");
+		if (gameConfigs.needAdFreeButton) {
+			Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + gameConfigs.needAdFreeButton);
+			adFreeButtonFindAndSetAvtive(true);
+		} else {
+			Debug.Log ("Applog needAdFreeButton GC2015 = " + gameConfigs.needAdFreeButton);
+		}
+	}
+
+	public void onLevelFailPageAdEvent()
+	{
+		Debug.Log ("applog onLevelFailPageAdEvent GC2015");
+		if (gameConfigs.needAdFreeButton) {
+			Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + gameConfigs.needAdFreeButton);
+			adFreeButtonFindAndSetAvtive(true);
+		} else {
+			Debug.Log ("Applog needAdFreeButton GC2015 = " + gameConfigs.needAdFreeButton);
+		}
+	}
+
+	public void onIngamePageEvent()
+	{
+
+	}
+
+	public void onOthersPageAdEvent()
+	{
+		Debug.Log ("Applog onOthersPageAdEvent");
+		if (gameConfigs.needAdFreeButton) {
+			Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + gameConfigs.needAdFreeButton);
+			adFreeButtonFindAndSetAvtive(true);
+		} else {
+			Debug.Log ("Applog needAdFreeButton GC2015 = " + gameConfigs.needAdFreeButton);
+		}
+	}
+
+	public void OnNoAdsMessageOkay(string strr)
+	{
+		Debug.Log("Applog OnNoAdsMessageOkay");
+	}
+	
+
+	void OnLevelWasLoaded(int level)
+	{
+		// Every scene load hides the button. The page events below show it again only when
+		// needAdFreeButton is set.
+		adFreeButtonFindAndSetAvtive (false);
+		gameConfigs.mee.hideGplusBar ();
+	}
+	public void onWebViewShow( bool isNormal)
+	{
+		Debug.Log ("Applog On WebView is Showing NormalMG=" + isNormal);
+	}
+	public void onWebViewHide()
+	{
+		Debug.Log ("Applog On WebView Hide");
+	}
+
+	GameObject tempAdsFree;
+	public void adFreeButtonFindAndSetAvtive(bool flagss)
+	{
+		 // FindObjectOfType does not return inactive objects, so a hidden button is only reachable
+		 // through the cached tempAdsFree.
+		 AdLeftBottom newAdFreeButton = FindObjectOfType<AdLeftBottom> ();
+		if(newAdFreeButton)
+		{
+			Debug.Log("Applog AdsFree button found in scene..");
+			tempAdsFree = newAdFreeButton.gameObject;
+			newAdFreeButton.gameObject.SetActive(flagss);
+		}
+		// A destroyed cached object tests false here, so a button from an unloaded scene is
+		// skipped.
+		if(tempAdsFree)
+		{
+			tempAdsFree.SetActive(flagss);
+		}
+		// Duplicate buttons are reported only in testing builds.
+		if(FindObjectsOfType<AdLeftBottom>() != null && FindObjectsOfType<AdLeftBottom>().Length>1 && gameConfigs.mee.testingBuild)
+		{
+			gameConfigs.mee.jarToast("Check: More then One Adsfree Button Exist..Only One pls");
+		}
+	}
+}

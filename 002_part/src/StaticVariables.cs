@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class StaticVariables  {
+
+	public static bool isBrake = false;
+}
