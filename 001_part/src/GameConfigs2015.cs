@@ -14,31 +14,62 @@ public class GameConfigs2015 : MonoBehaviour
 	public static GameConfigs2015 mee;
 	
 	private bool processingRef;
+
+	public static string NoAdsDone = "NoAdsDone";
+	public static bool needAdFreeButton = true;
+	public bool testingBuild = false;
+	public static string gamePackageID = "com.example.carparking";
+	public string gameName = "Car Parking";
+	public string shareIconLink = "http://share.example/game/icon.png";
+	public string caption = "Park the car";
+	public string description = "Follow the arrow and park your car in the space.";
+	public string gameXML_ID = "1";
+
+	// The pages that the native plug-in shows ads for.
+	public static string MENU_page = "menu";
+	public static string INGAME_page = "ingame";
+	public static string LEVELFAIL_page = "levelfail";
+	public static string LEVELCOMPLETE_page = "levelcomplete";
+
+	public void jarToast(string message)
+	{
+		NativePlugin.showToast(message);
+	}
+
+	public void hideGplusBar()
+	{
+		NativePlugin.hideGplusBar();
+	}
+
+	public void runActions(string page)
+	{
+		NativePlugin.runActions(page);
+	}
 	
 	void Start()
 	{
 		// Each default is written only when its key is missing, so a returning player's saved
 		// values are never reset. A first launch starts with 10 coins, 3 keys and 1 mission
 		// unlocked.
-		if(!PlayerPrefs.HasKey(gameConfigs.NoAdsDone))
+		if(!PlayerPrefs.HasKey(GameConfigs2015.NoAdsDone))
 		{
-			PlayerPrefs.SetString(gameConfigs.NoAdsDone,"false");
+			PlayerPrefs.SetString(GameConfigs2015.NoAdsDone,"false");
 		}
-		if(!PlayerPrefs.HasKey(GameEnums.Distance))
+		if(!PlayerPrefs.HasKey(gameEnum.Distance))
 		{
-			PlayerPrefs.SetInt(GameEnums.Distance,0);
+			PlayerPrefs.SetInt(gameEnum.Distance,0);
 		}
-		if(!PlayerPrefs.HasKey(GameEnums.Coins))
+		if(!PlayerPrefs.HasKey(gameEnum.Coins))
 		{
-		PlayerPrefs.SetInt(GameEnums.Coins,10);
+		PlayerPrefs.SetInt(gameEnum.Coins,10);
 		}
-		if(!PlayerPrefs.HasKey(GameEnums.Keys))
+		if(!PlayerPrefs.HasKey(gameEnum.Keys))
 		{
-		PlayerPrefs.SetInt(GameEnums.Keys,3);
+		PlayerPrefs.SetInt(gameEnum.Keys,3);
 		}
-		if(!PlayerPrefs.HasKey(GameEnums.missionsUnlocked))
+		if(!PlayerPrefs.HasKey(gameEnum.missionsUnlocked))
 		{
-		PlayerPrefs.SetInt(GameEnums.missionsUnlocked,1);
+		PlayerPrefs.SetInt(gameEnum.missionsUnlocked,1);
 		}
 	}
 	
@@ -66,10 +97,10 @@ public class GameConfigs2015 : MonoBehaviour
 		
 		var parameters = new Dictionary<string, object>();
 			parameters["link"] = link;
-			parameters["name"] = "Playing " + gameConfigs.mee.gameName;
-			parameters["picture"] = gameConfigs.mee.shareIconLink;
-			parameters["caption"] = gameConfigs.mee.caption;
-			parameters["description"] = gameConfigs.mee.description;
+			parameters["name"] = "Playing " + GameConfigs2015.mee.gameName;
+			parameters["picture"] = GameConfigs2015.mee.shareIconLink;
+			parameters["caption"] = GameConfigs2015.mee.caption;
+			parameters["description"] = GameConfigs2015.mee.description;
 
 		   FacebookAndroid.showFacebookShareDialog( parameters );
 			Analytics.gua.sendEventHit( "shareFacebook", "SharePublishEvent", null);
@@ -77,7 +108,7 @@ public class GameConfigs2015 : MonoBehaviour
 
 	public static void twitterShare()
 	{
-		TwitterAndroid.postStatusUpdate( "I am playing https://play.google.com/store/apps/details?id=" + gameConfigs.gamePackageID ); 
+		TwitterAndroid.postStatusUpdate( "I am playing https://play.google.com/store/apps/details?id=" + GameConfigs2015.gamePackageID ); 
 	}
 
 	public void fbdone()
@@ -120,13 +151,13 @@ public class GameConfigs2015 : MonoBehaviour
 		// cars, 15 levels).
 		if(dataa == "yes")
 		{
-			gameConfigs.mee.jarToast("Successfully Added PromoCode..!");
+			GameConfigs2015.mee.jarToast("Successfully Added PromoCode..!");
 			PlayerPrefs.SetInt(GlobalVariables.g_sEnabledCarCount, GlobalVariables.g_iTotalCarsInGame);
 			PlayerPrefs.SetInt(GlobalVariables.g_SLevelsEnabled, GlobalVariables.g_iTotalLevelInGame);
 		}
 		else
 		{
-		  gameConfigs.mee.jarToast("Promo Code Invalid..!");
+		  GameConfigs2015.mee.jarToast("Promo Code Invalid..!");
 		}
 	}
 
@@ -147,7 +178,7 @@ public class GameConfigs2015 : MonoBehaviour
 			// Keeps the text before the first dot, so "name.xml" becomes "name".
 			lvl = lvl.Split('.')[0];
 		}
-		WWW www = new WWW("http://games.example/apps/store_emailid.php?emailid=" + WWW.EscapeURL(lvl) + "&gameno=" + gameConfigs.mee.gameXML_ID);
+		WWW www = new WWW("http://games.example/apps/store_emailid.php?emailid=" + WWW.EscapeURL(lvl) + "&gameno=" + GameConfigs2015.mee.gameXML_ID);
 		Debug.Log("play count incrementor" + lvl);
 		yield return www;
 		if(www.error == null)
@@ -164,11 +195,11 @@ public class GameConfigs2015 : MonoBehaviour
 		// dropped.
 		if(lvl.Contains("_"))
 		{
-		    strr = "http://referrer.example/gamedownload/download.php?download_from=" + WWW.EscapeURL(lvl.Split('_')[0]) + "&download_to=" + gameConfigs.gamePackageID + "&d_type=" + WWW.EscapeURL(lvl.Split('_')[1]);
+		    strr = "http://referrer.example/gamedownload/download.php?download_from=" + WWW.EscapeURL(lvl.Split('_')[0]) + "&download_to=" + GameConfigs2015.gamePackageID + "&d_type=" + WWW.EscapeURL(lvl.Split('_')[1]);
 		}
 		else
 		{
-		    strr = "http://referrer.example/gamedownload/download.php?download_from=" + WWW.EscapeURL(lvl) + "&download_to=" + gameConfigs.gamePackageID;
+		    strr = "http://referrer.example/gamedownload/download.php?download_from=" + WWW.EscapeURL(lvl) + "&download_to=" + GameConfigs2015.gamePackageID;
 		}
 		WWW www = new WWW(strr);
 		Debug.Log("install referrer sending to server=" + lvl);
@@ -189,33 +220,33 @@ public class GameConfigs2015 : MonoBehaviour
 	public void onMenuPageAdEvent()
 	{
 		Debug.Log ("applog onMenuPageAdEvent GC2015");
-		if (gameConfigs.needAdFreeButton) {
-						Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + gameConfigs.needAdFreeButton);
+		if (GameConfigs2015.needAdFreeButton) {
+						Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + GameConfigs2015.needAdFreeButton);
 						adFreeButtonFindAndSetAvtive(true);
 				} else {
-			   Debug.Log ("Applog needAdFreeButton GC2015 = " + gameConfigs.needAdFreeButton);
+			   Debug.Log ("Applog needAdFreeButton GC2015 = " + GameConfigs2015.needAdFreeButton);
 				}
 	}
 
 	public void onLevelCompletePageAdEvent()
 	{
 		Debug.Log ("applog onLevelCompletePageAdEvent GC2015");
-		if (gameConfigs.needAdFreeButton) {
-			Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + gameConfigs.needAdFreeButton);
+		if (GameConfigs2015.needAdFreeButton) {
+			Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + GameConfigs2015.needAdFreeButton);
 			adFreeButtonFindAndSetAvtive(true);
 		} else {
-			Debug.Log ("Applog needAdFreeButton GC2015 = " + gameConfigs.needAdFreeButton);
+			Debug.Log ("Applog needAdFreeButton GC2015 = " + GameConfigs2015.needAdFreeButton);
 		}
 	}
 
 	public void onLevelFailPageAdEvent()
 	{
 		Debug.Log ("applog onLevelFailPageAdEvent GC2015");
-		if (gameConfigs.needAdFreeButton) {
-			Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + gameConfigs.needAdFreeButton);
+		if (GameConfigs2015.needAdFreeButton) {
+			Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + GameConfigs2015.needAdFreeButton);
 			adFreeButtonFindAndSetAvtive(true);
 		} else {
-			Debug.Log ("Applog needAdFreeButton GC2015 = " + gameConfigs.needAdFreeButton);
+			Debug.Log ("Applog needAdFreeButton GC2015 = " + GameConfigs2015.needAdFreeButton);
 		}
 	}
 
@@ -227,11 +258,11 @@ public class GameConfigs2015 : MonoBehaviour
 	public void onOthersPageAdEvent()
 	{
 		Debug.Log ("Applog onOthersPageAdEvent");
-		if (gameConfigs.needAdFreeButton) {
-			Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + gameConfigs.needAdFreeButton);
+		if (GameConfigs2015.needAdFreeButton) {
+			Debug.Log ("Applog adFreeButtonFindAndSetAvtive GC2015 = " + GameConfigs2015.needAdFreeButton);
 			adFreeButtonFindAndSetAvtive(true);
 		} else {
-			Debug.Log ("Applog needAdFreeButton GC2015 = " + gameConfigs.needAdFreeButton);
+			Debug.Log ("Applog needAdFreeButton GC2015 = " + GameConfigs2015.needAdFreeButton);
 		}
 	}
 
@@ -246,7 +277,7 @@ public class GameConfigs2015 : MonoBehaviour
 		// Every scene load hides the button. The page events below show it again only when
 		// needAdFreeButton is set.
 		adFreeButtonFindAndSetAvtive (false);
-		gameConfigs.mee.hideGplusBar ();
+		GameConfigs2015.mee.hideGplusBar ();
 	}
 	public void onWebViewShow( bool isNormal)
 	{
@@ -276,9 +307,9 @@ public class GameConfigs2015 : MonoBehaviour
 			tempAdsFree.SetActive(flagss);
 		}
 		// Duplicate buttons are reported only in testing builds.
-		if(FindObjectsOfType<AdLeftBottom>() != null && FindObjectsOfType<AdLeftBottom>().Length>1 && gameConfigs.mee.testingBuild)
+		if(FindObjectsOfType<AdLeftBottom>() != null && FindObjectsOfType<AdLeftBottom>().Length>1 && GameConfigs2015.mee.testingBuild)
 		{
-			gameConfigs.mee.jarToast("Check: More then One Adsfree Button Exist..Only One pls");
+			GameConfigs2015.mee.jarToast("Check: More then One Adsfree Button Exist..Only One pls");
 		}
 	}
 }

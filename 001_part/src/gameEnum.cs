@@ -17,6 +17,10 @@ public class gameEnum : MonoBehaviour
 	public static string NoAds = "NoAds";
 	public static string gplusclicked = "gplus";
 	public static string kkfbclicked = "false";
+	public static string Distance = "Distance";
+	public static string Coins = "Coins";
+	public static string Keys = "Keys";
+	public static string missionsUnlocked = "missionsUnlocked";
 
 	// Use this for initialization
 	void Start ()

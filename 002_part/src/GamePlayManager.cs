@@ -117,7 +117,7 @@ public class GamePlayManager : MonoBehaviour
 				mg_InstructionPopUP.SetActive(false);
 			}
 		}
-		gameConfigs.mee.runActions(gameConfigs.INGAME_page);
+		GameConfigs2015.mee.runActions(GameConfigs2015.INGAME_page);
 	}
 
 	void Update()
@@ -134,9 +134,9 @@ public class GamePlayManager : MonoBehaviour
 			if(!col)
 				return;
 			
-			if(col.gameObject.GetComponent<ButtonTouchAnimationGamePlay>())
+			if(col.gameObject.GetComponent<ButtonTouchAnimation>())
 			{
-				col.gameObject.GetComponent<ButtonTouchAnimationGamePlay>().OnButtonAnimation();
+				col.gameObject.GetComponent<ButtonTouchAnimation>().OnButtonAnimation();
 			}
 		}
 		
@@ -296,12 +296,12 @@ public class GamePlayManager : MonoBehaviour
 
 	void levelFailAdd()
 	{
-		gameConfigs.mee.runActions(gameConfigs.LEVELFAIL_page);
+		GameConfigs2015.mee.runActions(GameConfigs2015.LEVELFAIL_page);
 	}
 
 	void levelCompleteAdd()
 	{
-		gameConfigs.mee.runActions(gameConfigs.LEVELCOMPLETE_page);
+		GameConfigs2015.mee.runActions(GameConfigs2015.LEVELCOMPLETE_page);
 	}
 
 	public void onHitReduceLife()

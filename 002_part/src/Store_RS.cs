@@ -77,7 +77,7 @@ public class Store_RS : MonoBehaviour {
 		if(purchase.productId == "com.integer.policecardrive3d.noads")
 		{
 			PlayerPrefs.SetString(gameEnum.NoAds,"true");
-			PlayerPrefs.SetString(gameConfigs.NoAdsDone,"true");
+			PlayerPrefs.SetString(GameConfigs2015.NoAdsDone,"true");
 			Btn_Buy_NoAds.gameObject.SetActive(false);
 
         }
@@ -126,7 +126,7 @@ public class Store_RS : MonoBehaviour {
 			if(purchase.productId == "com.integer.policecardrive3d.noads")
 			{
 				PlayerPrefs.SetString(gameEnum.NoAds,"true");
-				PlayerPrefs.SetString(gameConfigs.NoAdsDone,"true");
+				PlayerPrefs.SetString(GameConfigs2015.NoAdsDone,"true");
 			}
 			if(purchase.productId == "com.integer.policecardrive3d.unlockalllevels")
 			{

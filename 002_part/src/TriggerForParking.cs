@@ -43,7 +43,7 @@ public class TriggerForParking : MonoBehaviour
 	
 	void OnTriggerExit(Collider col)
 	{
-		if(GamePlayManager.Instance.mGameState != GAME_STATE.Playing)
+		if(GamePlayManager.Instance.mGameState != GAME_STATE.GamePlay)
 			return;		
 		
 		// The car front leaving the space drops progress to 0, since the front flag is cleared
@@ -68,6 +68,7 @@ public class TriggerForParking : MonoBehaviour
 		
 		if(!mb_CarBackParked && !mb_CarFrontParked)
 			mf_ProgressionValue = 0;
+		activateProgressionBar (mb_CarBackParked || mb_CarFrontParked);
 		
 		
 		EnergyBar.ValuePassed = mf_ProgressionValue;
@@ -75,7 +76,7 @@ public class TriggerForParking : MonoBehaviour
 	
 	void OnTriggerStay(Collider col)
 	{	
-		if(GamePlayManager.Instance.mGameState != GAME_STATE.Playing)
+		if(GamePlayManager.Instance.mGameState != GAME_STATE.GamePlay)
 			return;		
 		
 		if(col.gameObject.name == "ParkingFrontTrigger")
@@ -91,10 +92,11 @@ public class TriggerForParking : MonoBehaviour
 				mf_ProgressionValue = 30;
 			mb_CarBackParked = true;
 		}
+		activateProgressionBar (mb_CarBackParked || mb_CarFrontParked);
 
 		// This runs every stay frame while both ends are inside, so the coroutine may be started
 		// many times.
-		if (mb_CarBackParked && mb_CarFrontParked && GamePlayManager.Instance.mGameState == GAME_STATE.Playing) 
+		if (mb_CarBackParked && mb_CarFrontParked && GamePlayManager.Instance.mGameState == GAME_STATE.GamePlay) 
 		{
 			mf_ProgressionValue = 75;
 			StartCoroutine("levelCompleted",1f);
@@ -109,7 +111,7 @@ public class TriggerForParking : MonoBehaviour
 		yield return new WaitForSeconds(waitTime);
 		// Conditions are rechecked after the delay so leaving the space or a state change within
 		// the wait cancels completion.
-		if (mb_CarBackParked && mb_CarFrontParked && GamePlayManager.Instance.mGameState == GAME_STATE.Playing) {
+		if (mb_CarBackParked && mb_CarFrontParked && GamePlayManager.Instance.mGameState == GAME_STATE.GamePlay) {
 			rigidbody.isKinematic = true;
 			GamePlayManager.Instance.mGameState = GAME_STATE.LevelCompleted;
 			GamePlayManager.Instance.enableLevelCompleted ();

@@ -1,0 +1,9 @@
+public enum GAME_STATE
+{
+	CountDownTimer,
+	Instruction,
+	GamePlay,
+	Pause,
+	LevelFailed,
+	LevelCompleted
+}

@@ -1,0 +1,6 @@
+public enum eSELECTEDPAGE
+{
+	Menu,
+	Settings,
+	Store
+}
