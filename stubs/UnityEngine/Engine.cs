@@ -300,12 +300,12 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	// A real HTTP GET (HttpClient honours http_proxy); a coroutine that yields it waits for the answer.
+	// A real HTTP GET through HttpClient.DefaultProxy (by default http_proxy); a coroutine that yields
+	// it waits for the answer.
 	public class WWW
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 		readonly System.Threading.Tasks.Task<HttpResponseMessage> request;
-		public WWW(string url) { request = client.GetAsync(url); }
+		public WWW(string url) { request = new HttpClient { Timeout = TimeSpan.FromSeconds(20) }.GetAsync(url); }
 		public bool isDone => request.IsCompleted;
 		public string error
 		{
