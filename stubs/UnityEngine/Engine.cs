@@ -121,8 +121,6 @@ namespace UnityEngine
 			var all = Live().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 			foreach (var b in all.Where(b => b.isActiveAndEnabled && !b.started))
 			{
-				if (!b.isActiveAndEnabled)
-					continue;
 				b.started = true;
 				Call(b, "Start");
 			}

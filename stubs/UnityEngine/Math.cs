@@ -84,8 +84,6 @@ namespace UnityEngine
 		public static float Sqrt(float f) => System.MathF.Sqrt(f);
 		public static float Asin(float f) => System.MathF.Asin(f);
 		public static float Acos(float f) => System.MathF.Acos(f);
-		public static float Sin(float f) => System.MathF.Sin(f);
-		public static float Cos(float f) => System.MathF.Cos(f);
 		public static float Abs(float f) => System.MathF.Abs(f);
 		public static float Sign(float f) => f >= 0 ? 1 : -1;
 		public static int Max(int a, int b) => a > b ? a : b;

@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static void Destroy(Object o) => Engine.Destroy(o);
 		public static void DestroyImmediate(Object o) => Engine.Destroy(o);
 		public static Object Instantiate(Object original) => Engine.Instantiate(original);
-		public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).transform.Root.gameObject.kept = true;
+		public static void DontDestroyOnLoad(Object o) => ((GameObject)o).transform.Root.gameObject.kept = true;
 		public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 		public static T[] FindObjectsOfType<T>() where T : Object =>
 			Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
