@@ -103,6 +103,20 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void DrivingThroughTheSpaceShowsTheFrontAloneThenHidesTheBarAndDoesNotComplete()
+	{
+		Play.Level(2);
+		Play.Do("touch 1 Accelerator", "wait 3.3");
+		Assert.Equal(45, EnergyBar.ValuePassed);
+		Assert.True(Play.Active("ParkingProgressBar"));
+		Play.Do("wait 0.5");
+		Assert.False(Play.Active("ParkingProgressBar"));
+		Play.Do("wait 1");
+		Assert.False(Play.Active("LevelCompleted"));
+		Assert.Equal(GAME_STATE.GamePlay, GamePlayManager.Instance.mGameState);
+	}
+
+	[Fact]
 	public void ResultKeepsTheBetterBestTimeGivesStarsByLivesAndUnlocksOnlyFromTheHighestLevel()
 	{
 		Play.Level(2, (GlobalVariables.g_SLevelsEnabled, 5));
