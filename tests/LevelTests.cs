@@ -7,7 +7,7 @@ public class LevelTests
 	static Transform Car => GameObject.Find("Car1(Clone)").transform;
 
 	[Fact]
-	public void FirstLevelOneShowsInstructionsThenCountdownHandHintAndTimer()
+	public void FirstLevelOneShowsInstructionsThenCountdownHandHintAndTimerWhileOtherLevelsCountDownAtOnce()
 	{
 		Play.Start("Level1");
 		Play.Do("wait 1.1");
@@ -29,6 +29,11 @@ public class LevelTests
 		Play.Do("wait 1.1");
 		Assert.False(Play.Active("Instructions"));
 		Assert.True(Play.Active("InitialTimer"));
+
+		Play.Start("Level2");
+		GlobalVariables.g_iSelectedLEvel = 2;
+		Play.Do("wait 5.2");
+		Assert.Equal(GAME_STATE.GamePlay, GamePlayManager.Instance.mGameState);
 	}
 
 	[Fact]
@@ -134,6 +139,8 @@ public class LevelTests
 	public void PauseResumeSoundCameraSharesAndResultButtons()
 	{
 		Play.Level(2);
+		Play.Do("tap PauseButton", "wait 0.6", "tap ResumeButton", "wait 1");
+		Assert.Equal(1, Time.timeScale);
 		Play.Do("tap PauseButton", "wait 1.1");
 		Assert.True(Play.Active("PauseMenu"));
 		Assert.Equal(0, Time.timeScale);

@@ -118,8 +118,8 @@ public class GameConfigs2015 : MonoBehaviour
 
 	public void myreferrer(string myref)
 	{
-		// The flag is cleared only when referrerstore gets a response, so calls made while a
-		// request is in flight are dropped.
+		// The flag is cleared when referrerstore gets a response, or at once when there is nothing
+		// to send, so calls made while a request is in flight are dropped.
 		if (processingRef)
 		{
 			Debug.Log("Applog processingRef already.. pls w8");
@@ -141,6 +141,10 @@ public class GameConfigs2015 : MonoBehaviour
 		{
 			print ("applog referrer GC2015 failed last time trying now..=" + PlayerPrefs.GetString("sentref"));
 			StartCoroutine (referrerstore (PlayerPrefs.GetString("sentref")));
+		}
+		else
+		{
+			processingRef = false;
 		}
 	}
 

@@ -102,9 +102,9 @@ public class GamePlayManager : MonoBehaviour
 		mg_PauseUI.SetActive(false);
 		
 		mGameState=GAME_STATE.CountDownTimer;
-		// Until the hand instruction has run once, the countdown waits for the instruction popup
-		// to be closed.
-		if(PlayerPrefs.GetInt("ISInstructionShow")==0)
+		// Until the hand instruction has run once, the countdown on level 1 waits for the
+		// instruction popup to be closed.
+		if(PlayerPrefs.GetInt("ISInstructionShow")==0 && GlobalVariables.g_iSelectedLEvel==1)
 		{
 			mGameState=GAME_STATE.Instruction;
 			mg_CountDownUI.SetActive(false);
@@ -260,7 +260,8 @@ public class GamePlayManager : MonoBehaviour
 
 	public void disablePausePopUp()
 	{
-		// Also restores the time scale, which a pause set to zero.
+		// Also restores the time scale, which a pause set to zero, and drops a pause's pending stop.
+		CancelInvoke("stopGamePlayOnPause");
 		Instance.mGameState=GAME_STATE.GamePlay;
 		mg_PauseUI.SetActive(false);
 		mg_GamePlayUI.SetActive(true);

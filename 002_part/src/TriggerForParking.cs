@@ -46,15 +46,14 @@ public class TriggerForParking : MonoBehaviour
 		if(GamePlayManager.Instance.mGameState != GAME_STATE.GamePlay)
 			return;		
 		
-		// The car front leaving the space drops progress to 0, since the front flag is cleared
-		// before it is checked.
+		// An end leaving the space drops progress to 25 while the other end is still in, else to 0.
 		if(col.gameObject.name == "ParkingFrontTrigger")
 		{
 			Debug.Log("Car Fromt Enter  25%");
 			mb_CarFrontParked = false;
 			
 			mf_ProgressionValue = 0;
-			if(mb_CarFrontParked)
+			if(mb_CarBackParked)
 				mf_ProgressionValue = 25;
 		}
 		if(col.gameObject.name == "ParkingBackTrigger")

@@ -136,6 +136,7 @@ namespace UnityEngine
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 
 		public void Invoke(string method, float delay) => Engine.invokes.Add((this, method, Time.time + delay));
+		public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == method);
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine(string method, object value) =>
 			StartCoroutine((IEnumerator)Engine.Method(GetType(), method).Invoke(this, new[] { value }));
