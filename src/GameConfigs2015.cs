@@ -3,15 +3,15 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Lives for the whole session: Awake stores it in mee and keeps it across scene loads, so other
-/// code can reach it through GameConfigs2015.mee.
+/// Lives for the whole session: Awake stores it in Instance and keeps it across scene loads, so
+/// other code can reach it through GameConfigs2015.Instance.
 /// </summary>
 public class GameConfigs2015 : MonoBehaviour
 {
 
-	public static string myrefff = string.Empty;
+	public static string lastReferrer = string.Empty;
 	public static bool isAIActivated = false;
-	public static GameConfigs2015 mee;
+	public static GameConfigs2015 Instance;
 	
 	private bool processingRef;
 
@@ -75,8 +75,8 @@ public class GameConfigs2015 : MonoBehaviour
 	
 	void Awake()
 	{
-		// If a second instance runs Awake, it replaces this one in mee.
-		mee = this;
+		// If a second instance runs Awake, it replaces this one in Instance.
+		Instance = this;
 		DontDestroyOnLoad(gameObject);
 		
 	}
@@ -97,10 +97,10 @@ public class GameConfigs2015 : MonoBehaviour
 		
 		var parameters = new Dictionary<string, object>();
 			parameters["link"] = link;
-			parameters["name"] = "Playing " + GameConfigs2015.mee.gameName;
-			parameters["picture"] = GameConfigs2015.mee.shareIconLink;
-			parameters["caption"] = GameConfigs2015.mee.caption;
-			parameters["description"] = GameConfigs2015.mee.description;
+			parameters["name"] = "Playing " + GameConfigs2015.Instance.gameName;
+			parameters["picture"] = GameConfigs2015.Instance.shareIconLink;
+			parameters["caption"] = GameConfigs2015.Instance.caption;
+			parameters["description"] = GameConfigs2015.Instance.description;
 
 		   FacebookAndroid.showFacebookShareDialog( parameters );
 			Analytics.gua.sendEventHit( "shareFacebook", "SharePublishEvent", null);
@@ -133,7 +133,7 @@ public class GameConfigs2015 : MonoBehaviour
 		if (PlayerPrefs.GetString("sentref","no") != "yes" && myref.Length > 2)
 		{
 			print ("applog unity got referrer GC2015 =" + myref);
-			myrefff = myref;
+			lastReferrer = myref;
 			PlayerPrefs.SetString ("sentref", myref);
 			StartCoroutine (referrerstore (myref));
 		}
@@ -155,13 +155,13 @@ public class GameConfigs2015 : MonoBehaviour
 		// cars, 15 levels).
 		if(dataa == "yes")
 		{
-			GameConfigs2015.mee.jarToast("Successfully Added PromoCode..!");
+			GameConfigs2015.Instance.jarToast("Successfully Added PromoCode..!");
 			PlayerPrefs.SetInt(GlobalVariables.g_sEnabledCarCount, GlobalVariables.g_iTotalCarsInGame);
 			PlayerPrefs.SetInt(GlobalVariables.g_SLevelsEnabled, GlobalVariables.g_iTotalLevelInGame);
 		}
 		else
 		{
-		  GameConfigs2015.mee.jarToast("Promo Code Invalid..!");
+		  GameConfigs2015.Instance.jarToast("Promo Code Invalid..!");
 		}
 	}
 
@@ -175,15 +175,15 @@ public class GameConfigs2015 : MonoBehaviour
 		}
 	}
 
-	IEnumerator storeEmail(string lvl)
+	IEnumerator storeEmail(string email)
 	{
-		if(lvl.Contains(".xml"))
+		if(email.Contains(".xml"))
 		{
 			// Keeps the text before the first dot, so "name.xml" becomes "name".
-			lvl = lvl.Split('.')[0];
+			email = email.Split('.')[0];
 		}
-		WWW www = new WWW("http://games.example/apps/store_emailid.php?emailid=" + WWW.EscapeURL(lvl) + "&gameno=" + GameConfigs2015.mee.gameXML_ID);
-		Debug.Log("play count incrementor" + lvl);
+		WWW www = new WWW("http://games.example/apps/store_emailid.php?emailid=" + WWW.EscapeURL(email) + "&gameno=" + GameConfigs2015.Instance.gameXML_ID);
+		Debug.Log("play count incrementor" + email);
 		yield return www;
 		if(www.error == null)
 		{
@@ -191,22 +191,22 @@ public class GameConfigs2015 : MonoBehaviour
 		}
 	}
 
-	IEnumerator referrerstore(string lvl)
+	IEnumerator referrerstore(string referrer)
 	{
 		Debug.Log("Came into referer store");
-		string strr;
+		string url;
 		// "abc_def" sends download_from=abc and d_type=def. Any part after a second underscore is
 		// dropped.
-		if(lvl.Contains("_"))
+		if(referrer.Contains("_"))
 		{
-		    strr = "http://referrer.example/gamedownload/download.php?download_from=" + WWW.EscapeURL(lvl.Split('_')[0]) + "&download_to=" + GameConfigs2015.gamePackageID + "&d_type=" + WWW.EscapeURL(lvl.Split('_')[1]);
+		    url = "http://referrer.example/gamedownload/download.php?download_from=" + WWW.EscapeURL(referrer.Split('_')[0]) + "&download_to=" + GameConfigs2015.gamePackageID + "&d_type=" + WWW.EscapeURL(referrer.Split('_')[1]);
 		}
 		else
 		{
-		    strr = "http://referrer.example/gamedownload/download.php?download_from=" + WWW.EscapeURL(lvl) + "&download_to=" + GameConfigs2015.gamePackageID;
+		    url = "http://referrer.example/gamedownload/download.php?download_from=" + WWW.EscapeURL(referrer) + "&download_to=" + GameConfigs2015.gamePackageID;
 		}
-		WWW www = new WWW(strr);
-		Debug.Log("install referrer sending to server=" + lvl);
+		WWW www = new WWW(url);
+		Debug.Log("install referrer sending to server=" + referrer);
 		yield return www;
 		// Reset before the error check so that a failed send can be retried.
 		processingRef = false;
@@ -270,7 +270,7 @@ public class GameConfigs2015 : MonoBehaviour
 		}
 	}
 
-	public void OnNoAdsMessageOkay(string strr)
+	public void OnNoAdsMessageOkay(string message)
 	{
 		Debug.Log("Applog OnNoAdsMessageOkay");
 	}
@@ -281,7 +281,7 @@ public class GameConfigs2015 : MonoBehaviour
 		// Every scene load hides the button. The page events below show it again only when
 		// needAdFreeButton is set.
 		adFreeButtonFindAndSetAvtive (false);
-		GameConfigs2015.mee.hideGplusBar ();
+		GameConfigs2015.Instance.hideGplusBar ();
 	}
 	public void onWebViewShow( bool isNormal)
 	{
@@ -292,28 +292,28 @@ public class GameConfigs2015 : MonoBehaviour
 		Debug.Log ("Applog On WebView Hide");
 	}
 
-	GameObject tempAdsFree;
-	public void adFreeButtonFindAndSetAvtive(bool flagss)
+	GameObject adFreeButton;
+	public void adFreeButtonFindAndSetAvtive(bool isActive)
 	{
 		 // FindObjectOfType does not return inactive objects, so a hidden button is only reachable
-		 // through the cached tempAdsFree.
+		 // through the cached adFreeButton.
 		 AdLeftBottom newAdFreeButton = FindObjectOfType<AdLeftBottom> ();
 		if(newAdFreeButton)
 		{
 			Debug.Log("Applog AdsFree button found in scene..");
-			tempAdsFree = newAdFreeButton.gameObject;
-			newAdFreeButton.gameObject.SetActive(flagss);
+			adFreeButton = newAdFreeButton.gameObject;
+			newAdFreeButton.gameObject.SetActive(isActive);
 		}
 		// A destroyed cached object tests false here, so a button from an unloaded scene is
 		// skipped.
-		if(tempAdsFree)
+		if(adFreeButton)
 		{
-			tempAdsFree.SetActive(flagss);
+			adFreeButton.SetActive(isActive);
 		}
 		// Duplicate buttons are reported only in testing builds.
-		if(FindObjectsOfType<AdLeftBottom>() != null && FindObjectsOfType<AdLeftBottom>().Length>1 && GameConfigs2015.mee.testingBuild)
+		if(FindObjectsOfType<AdLeftBottom>() != null && FindObjectsOfType<AdLeftBottom>().Length>1 && GameConfigs2015.Instance.testingBuild)
 		{
-			GameConfigs2015.mee.jarToast("Check: More then One Adsfree Button Exist..Only One pls");
+			GameConfigs2015.Instance.jarToast("Check: More then One Adsfree Button Exist..Only One pls");
 		}
 	}
 }

@@ -117,7 +117,7 @@ public class GamePlayManager : MonoBehaviour
 				mg_InstructionPopUP.SetActive(false);
 			}
 		}
-		GameConfigs2015.mee.runActions(GameConfigs2015.INGAME_page);
+		GameConfigs2015.Instance.runActions(GameConfigs2015.INGAME_page);
 	}
 
 	void Update()
@@ -297,12 +297,12 @@ public class GamePlayManager : MonoBehaviour
 
 	void levelFailAdd()
 	{
-		GameConfigs2015.mee.runActions(GameConfigs2015.LEVELFAIL_page);
+		GameConfigs2015.Instance.runActions(GameConfigs2015.LEVELFAIL_page);
 	}
 
 	void levelCompleteAdd()
 	{
-		GameConfigs2015.mee.runActions(GameConfigs2015.LEVELCOMPLETE_page);
+		GameConfigs2015.Instance.runActions(GameConfigs2015.LEVELCOMPLETE_page);
 	}
 
 	public void onHitReduceLife()

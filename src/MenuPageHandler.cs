@@ -14,7 +14,7 @@ public class MenuPageHandler :MonoBehaviour {
 		PlayerPrefs.SetInt("ISLoadingPage",0);
 	}
 	void Start () {
-		GameConfigs2015.mee.runActions(GameConfigs2015.MENU_page);
+		GameConfigs2015.Instance.runActions(GameConfigs2015.MENU_page);
 	}
 	
 
