@@ -128,7 +128,7 @@ public class GamePlayManager : MonoBehaviour
 
 		if(Input.GetMouseButtonDown(0))
 		{
-			Vector3 pos=(m_UICamera.ScreenToWorldPoint(Input.mousePosition));
+			Vector3 pos=m_UICamera.ScreenToWorldPoint(Input.mousePosition);
 			Collider2D col=Physics2D.OverlapPoint (pos);
 			
 			if(!col)
@@ -144,7 +144,7 @@ public class GamePlayManager : MonoBehaviour
 		{
 			// Raw screen position: the pause and camera buttons are tested in screen space before
 			// it is turned into a world point.
-			Vector3 pos=(Input.mousePosition);
+			Vector3 pos=Input.mousePosition;
 			handleInputTouches(pos);
 		}
 	}
@@ -307,8 +307,7 @@ public class GamePlayManager : MonoBehaviour
 
 	public void onHitReduceLife()
 	{
-		// Reads as (state == GamePlay) == false, so hits outside active play cost no life.
-		if(Instance.mGameState==GAME_STATE.GamePlay==false)
+		if(Instance.mGameState!=GAME_STATE.GamePlay)
 			return;
 		if(mi_TotalCarLife<0)
 			return;

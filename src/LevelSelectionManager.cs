@@ -98,7 +98,7 @@ public class LevelSelectionManager : MonoBehaviour
 		if(Input.GetMouseButtonDown(0))
 		{
 			// Press feedback uses the main camera, but the release hit test uses _UICamera.
-			Vector3 pos=(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+			Vector3 pos=Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			Collider2D col=Physics2D.OverlapPoint (pos);
 			if(!col)
 				return;
