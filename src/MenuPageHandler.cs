@@ -31,8 +31,8 @@ public class MenuPageHandler :MonoBehaviour {
 			return ;
 		if(Input.GetMouseButtonDown(0))
 		{
-			Vector3 screenPos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			Collider2D collid  = Physics2D.OverlapPoint((Vector2)screenPos);
+			Vector3 worldPos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Collider2D collid  = Physics2D.OverlapPoint(worldPos);
 			if(!collid)
 				return ;
 			if(collid.name == "PlayButton" || collid.name == "SettingsButton" || collid.name == "StoreButton" || collid.name == "MoreGamesButton") // Single Tap on Buttons Animation
@@ -45,8 +45,8 @@ public class MenuPageHandler :MonoBehaviour {
 		}
 		if(Input.GetMouseButtonUp(0))
 		{
-			Vector3 screenPos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			Collider2D collid  = Physics2D.OverlapPoint((Vector2)screenPos);
+			Vector3 worldPos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Collider2D collid  = Physics2D.OverlapPoint(worldPos);
 			if(!collid)
 				return ;
 			if(collid.name == "PlayButton")

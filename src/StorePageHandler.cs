@@ -24,8 +24,8 @@ public class StorePageHandler : MonoBehaviour {
 			return;
 		if(Input.GetMouseButtonDown(0))
 		{
-			Vector3 screenPos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			Collider2D collid  = Physics2D.OverlapPoint((Vector2)screenPos);
+			Vector3 worldPos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Collider2D collid  = Physics2D.OverlapPoint(worldPos);
 			if(!collid)
 				return ;
 			if(collid.name == "UnlockAllBuy" || collid.name == "UnlockLevelBuy" || collid.name == "NoAdsBuy" || collid.name == "MoreGamesButton" || collid.name == "HomeButton") // Single Tap on Buttons Animation
@@ -37,8 +37,8 @@ public class StorePageHandler : MonoBehaviour {
 		}
 		if(Input.GetMouseButtonUp(0))
 		{
-			Vector3 screenPos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			Collider2D collid  = Physics2D.OverlapPoint((Vector2)screenPos);
+			Vector3 worldPos =  Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Collider2D collid  = Physics2D.OverlapPoint(worldPos);
 			if(!collid)
 				return ;
 			if(collid.name == "UnlockAllBuy")
