@@ -32,14 +32,14 @@ public class CarStartAnimation : MonoBehaviour
 		}
 
 		// Moves from 0 to 0.01 and back over 0.4 s.
-		float rotateX=Mathf.PingPong(Time.time/20f,0.01f);
+		float zPos=Mathf.PingPong(Time.time/20f,0.01f);
 
-		if(rotateX<=0.005f)
+		if(zPos<=0.005f)
 		{
 			isUpdate=false;
 		}
 
-		rotateX=rotateX+zStartPos;
-		transform.localPosition=new Vector3(transform.localPosition.x,transform.localPosition.y,rotateX);
+		zPos=zPos+zStartPos;
+		transform.localPosition=new Vector3(transform.localPosition.x,transform.localPosition.y,zPos);
 	}
 }
