@@ -65,8 +65,8 @@ public class LevelCompleteHandler : MonoBehaviour
 
 	void OnLevelCompleteSetDatas()
 	{
-		// Holds lives left, so lives left give the stars: 3 lives are three stars, 0 none.
-		int lifesUsed=GamePlayManager.Instance.mi_TotalCarLife;
+		// Lives left give the stars: 3 lives are three stars, 0 none.
+		int livesLeft=GamePlayManager.Instance.mi_TotalCarLife;
 		float yourTime=GamePlayTimer.Instance.elapsedTime;
 		string s=GlobalVariables.g_sLevelBestScore+GlobalVariables.g_iSelectedLEvel;
 		float bestTime=PlayerPrefs.GetFloat(s);
@@ -86,19 +86,19 @@ public class LevelCompleteHandler : MonoBehaviour
 		seconds=(int)yourTime%60;
 		yourTimeText.GetComponent<TextMesh>().text=minutes.ToString("00")+":"+seconds.ToString("00");
 
-		if(lifesUsed==3)
+		if(livesLeft==3)
 		{
 			star1.SetActive(true);
 			star2.SetActive(true);
 			star3.SetActive(true);
 		}
-		else if(lifesUsed==2)
+		else if(livesLeft==2)
 		{
 			star1.SetActive(true);
 			star2.SetActive(true);
 			star3.SetActive(false);
 		}
-		else if(lifesUsed==1)
+		else if(livesLeft==1)
 		{
 			star1.SetActive(true);
 			star2.SetActive(false);
