@@ -15,12 +15,12 @@ namespace Host
 			Engine.Scenes.Add(("MenuScene", Menu));
 			Engine.Scenes.Add(("LevelSelectionScene", LevelSelection));
 			Engine.Scenes.Add(("CarSelection", CarSelection));
-			for (int i = 1; i <= 15; i++)
+			for (int i = 1; i <= GlobalVariables.g_iTotalLevelInGame; i++)
 			{
 				int level = i;
 				Engine.Scenes.Add(("Level" + i, () => Level(level)));
 			}
-			for (int i = 1; i <= 5; i++)
+			for (int i = 1; i <= GlobalVariables.g_iTotalCarsInGame; i++)
 				Resources.Prefabs["Car" + i] = Car;
 		}
 
@@ -169,7 +169,7 @@ namespace Host
 		{
 			var camera = Common();
 			var page = Make("LevelSelectionPage");
-			var levels = Enumerable.Range(0, 15).Select(i => Button((i + 1).ToString(), page, -2.4f + i % 5 * 1.2f, 1 - i / 5 * 0.9f)).ToArray();
+			var levels = Enumerable.Range(0, GlobalVariables.g_iTotalLevelInGame).Select(i => Button((i + 1).ToString(), page, -2.4f + i % 5 * 1.2f, 1 - i / 5 * 0.9f)).ToArray();
 			var manager = page.AddComponent<LevelSelectionManager>();
 			manager.LevelDatas = levels;
 			manager._UICamera = camera;
@@ -183,7 +183,7 @@ namespace Host
 			var page = Make("CarSelectionPage");
 			var manager = page.AddComponent<CarSelectionManager>();
 			manager._UICamera = camera;
-			manager.CarDatas = Enumerable.Range(0, 5).Select(i => Button((i + 1).ToString(), page, -2.4f + i * 1.2f, 0)).ToArray();
+			manager.CarDatas = Enumerable.Range(0, GlobalVariables.g_iTotalCarsInGame).Select(i => Button((i + 1).ToString(), page, -2.4f + i * 1.2f, 0)).ToArray();
 			Button("LevelSelectionButton", page, -3.2f, -2);
 		}
 
