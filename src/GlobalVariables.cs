@@ -40,10 +40,10 @@ public static class GlobalVariables
 	/// </summary>
 	public static int    g_iTotalLevelInGame  =15 ;
 	public static int    g_iTotalCarsInGame  = 5;
-	public static int    g_iCoatForCar2  = 100;
-	public static int    g_iCoatForCar3  = 200;
-	public static int    g_iCoatForCar4  = 300;
-	public static int    g_iCoatForCar5  = 400;
+	public static int    g_iCostForCar2  = 100;
+	public static int    g_iCostForCar3  = 200;
+	public static int    g_iCostForCar4  = 300;
+	public static int    g_iCostForCar5  = 400;
 
 	/// <summary>
 	/// PlayerPrefs key names; renaming one loses the values already saved under it.
